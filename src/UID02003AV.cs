@@ -329,19 +329,19 @@ namespace Ixlelin.UserPanel
 		    AComponent	objZZCDFElect = null;
 		    foreach( VContexts objVContext in objZZCDF.ZZCDFS)
 		    {
-		        // The date test reads CDF_TP_CODE while the checkbox and number tests read
-		        // CDF_CODE; any row matching none of them becomes a text box.
+		        // The date, checkbox and number tests read the field's type, CDF_TP_CODE; any row
+		        // matching none of them becomes a text box.
 		        if (objVContext.getValue("CDF_TP_CODE") == "D")
 		        {
 		            objZZCDFElect = new WebDateBox();
 		        }
             	//++Checkbox..
-		        else if (objVContext.getValue("CDF_CODE") == "L")
+		        else if (objVContext.getValue("CDF_TP_CODE") == "L")
 		        {
 		            objZZCDFElect = new WebCheckBox();
 		        }
             	//++Money..
-		        else if (objVContext.getValue("CDF_CODE") == "N")
+		        else if (objVContext.getValue("CDF_TP_CODE") == "N")
 		        {
 		            objZZCDFElect = new WebFloatBox();
 		        }

@@ -93,7 +93,7 @@ public abstract class Screen
 	/// <summary>The messages on the page.</summary>
 	protected static string Messages(string cPage)
 	{
-		return string.Join(";", Regex.Matches(cPage, "class=\"ZZException\">([^<]*)<").Cast<Match>().Select(m => m.Groups[1].Value));
+		return string.Join(";", Regex.Matches(cPage, "class=\"ZZException\">([^<]*)<").Cast<Match>().Select(m => HttpUtility.HtmlDecode(m.Groups[1].Value).Trim()));
 	}
 
 	/// <summary>The codes of the grid's rows.</summary>
