@@ -24,22 +24,13 @@ public class EditTests : Screen
 	}
 
 	[Fact]
-	public void AFailureInProcessIsRolledBack()
+	public void AFailureInProcessLeavesNothingAndTheScreenGoesOn()
 	{
-		Sql("CREATE OR REPLACE FUNCTION refuse() RETURNS trigger AS $$ BEGIN RAISE EXCEPTION 'refused'; END $$ LANGUAGE plpgsql;"
-			+ " CREATE TRIGGER refuse AFTER INSERT ON ZUSQLHDM FOR EACH ROW WHEN (NEW.USQL_CODE = 'R2') EXECUTE FUNCTION refuse()");
-		try
-		{
-			string cPage = Request("ZZLiveBlock", "TB", "Txt_ZUSQLHDM_USQL_CODE", "R2", "Txt_ZUSQLHDM_FROM_CLAUSE", "X", "ZZEventArgs", "ADDNEW");
-			Assert.Equal("R2", Code(cPage));
-			Assert.Empty(Rows("SELECT 1 FROM ZUSQLHDM WHERE USQL_CODE = 'R2'"));
-			Assert.Equal("", Messages(Post(cPage, "Txt_ZUSQLHDM_USQL_CODE", "R3", "Txt_ZUSQLHDM_FROM_CLAUSE", "X", "ZZEventArgs", "ADDNEW")));
-			Assert.Single(Rows("SELECT 1 FROM ZUSQLHDM WHERE USQL_CODE = 'R3'"));
-		}
-		finally
-		{
-			Sql("DROP TRIGGER refuse ON ZUSQLHDM");
-		}
+		string cPage = Request("ZZLiveBlock", "TB", "Txt_ZUSQLHDM_USQL_CODE", "R2345678901234", "Txt_ZUSQLHDM_FROM_CLAUSE", "X", "ZZEventArgs", "ADDNEW");
+		Assert.Equal("R2345678901234", Code(cPage));
+		Assert.Empty(Rows("SELECT 1 FROM ZUSQLHDM WHERE USQL_CODE LIKE 'R2%'"));
+		Assert.Equal("", Messages(Post(cPage, "Txt_ZUSQLHDM_USQL_CODE", "R3", "ZZEventArgs", "ADDNEW")));
+		Assert.Single(Rows("SELECT 1 FROM ZUSQLHDM WHERE USQL_CODE = 'R3'"));
 	}
 
 	[Fact]
