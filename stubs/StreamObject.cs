@@ -160,31 +160,24 @@ namespace Dot.StreamObject
 				.ToDictionary(p => p, p => (AttributeMapping)p.GetCustomAttributes(typeof(AttributeMapping), true)[0]);
 		}
 
-		private NpgsqlCommand Command(string cSql, Dictionary<string, object> objValues)
-		{
-			if (_Connection == null)
-			{
-				_Connection = new NpgsqlConnection(_ConnectionString);
-				_Connection.Open();
-			}
-			if (Writeable && _Transaction == null) _Transaction = _Connection.BeginTransaction();
-			NpgsqlCommand objCommand = new NpgsqlCommand(cSql, _Connection, _Transaction);
-			foreach (KeyValuePair<string, object> objValue in objValues)
-			{
-				objCommand.Parameters.AddWithValue(objValue.Key, objValue.Value ?? DBNull.Value);
-			}
-			return objCommand;
-		}
-
-		/// <summary>Runs cSql and hands each row read (at most nTop, 0 for all) to objRow.</summary>
-		public void Read(string cSql, Dictionary<string, object> objValues, int nTop, Action<IDataRecord> objRow)
+		/// <summary>Does the work with a command of cSql; when not Writeable the connection goes after it.</summary>
+		private T Run<T>(string cSql, Dictionary<string, object> objValues, Func<NpgsqlCommand, T> objWork)
 		{
 			try
 			{
-				using (NpgsqlCommand objCommand = Command(cSql, objValues))
-				using (NpgsqlDataReader objReader = objCommand.ExecuteReader())
+				if (_Connection == null)
 				{
-					for (int i = 0; (nTop <= 0 || i < nTop) && objReader.Read(); i++) objRow(objReader);
+					_Connection = new NpgsqlConnection(_ConnectionString);
+					_Connection.Open();
+				}
+				if (Writeable && _Transaction == null) _Transaction = _Connection.BeginTransaction();
+				using (NpgsqlCommand objCommand = new NpgsqlCommand(cSql, _Connection, _Transaction))
+				{
+					foreach (KeyValuePair<string, object> objValue in objValues)
+					{
+						objCommand.Parameters.AddWithValue(objValue.Key, objValue.Value ?? DBNull.Value);
+					}
+					return objWork(objCommand);
 				}
 			}
 			finally
@@ -193,16 +186,22 @@ namespace Dot.StreamObject
 			}
 		}
 
+		/// <summary>Runs cSql and hands each row read (at most nTop, 0 for all) to objRow.</summary>
+		public void Read(string cSql, Dictionary<string, object> objValues, int nTop, Action<IDataRecord> objRow)
+		{
+			Run(cSql, objValues, c =>
+			{
+				using (NpgsqlDataReader objReader = c.ExecuteReader())
+				{
+					for (int i = 0; (nTop <= 0 || i < nTop) && objReader.Read(); i++) objRow(objReader);
+				}
+				return 0;
+			});
+		}
+
 		public int Execute(string cSql, Dictionary<string, object> objValues)
 		{
-			try
-			{
-				using (NpgsqlCommand objCommand = Command(cSql, objValues)) return objCommand.ExecuteNonQuery();
-			}
-			finally
-			{
-				if (!Writeable) Close();
-			}
+			return Run(cSql, objValues, c => c.ExecuteNonQuery());
 		}
 
 		/// <summary>The rows of cSql, its values given in order as @p0, @p1, ..., keyed by upper-case column name.</summary>
@@ -223,23 +222,18 @@ namespace Dot.StreamObject
 		/// <summary>The columns that cSql reads, named in upper case.</summary>
 		public List<AttributeMapping> Columns(string cSql, Dictionary<string, object> objValues)
 		{
-			try
+			return Run(cSql, objValues, c =>
 			{
-				using (NpgsqlCommand objCommand = Command(cSql, objValues))
-				using (NpgsqlDataReader objReader = objCommand.ExecuteReader(CommandBehavior.SchemaOnly | CommandBehavior.KeyInfo))
+				using (NpgsqlDataReader objReader = c.ExecuteReader(CommandBehavior.SchemaOnly | CommandBehavior.KeyInfo))
 				{
-					return objReader.GetColumnSchema().Select(c => new AttributeMapping
+					return objReader.GetColumnSchema().Select(o => new AttributeMapping
 					{
-						Name = c.ColumnName.ToUpper(),
-						TableName = (c.BaseTableName ?? "").ToUpper(),
-						ColumnName = (c.BaseColumnName ?? c.ColumnName).ToUpper()
+						Name = o.ColumnName.ToUpper(),
+						TableName = (o.BaseTableName ?? "").ToUpper(),
+						ColumnName = (o.BaseColumnName ?? o.ColumnName).ToUpper()
 					}).ToList();
 				}
-			}
-			finally
-			{
-				if (!Writeable) Close();
-			}
+			});
 		}
 
 		/// <summary>The primary key columns of a table, in upper case.</summary>
