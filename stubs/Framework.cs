@@ -159,12 +159,10 @@ namespace Ixlelin.Framework
 	public class ZZCOLUMN : BLogic
 	{
 		public bool PK_COLUMN_BIT = false;
-		private Dictionary<string, List<string>> _Keys = new Dictionary<string, List<string>>();
 
 		public void getDefault(string cTABLE_NAME, string cCOLUMN_NAME)
 		{
-			if (!_Keys.ContainsKey(cTABLE_NAME)) _Keys[cTABLE_NAME] = cTABLE_NAME == "" ? new List<string>() : Trans.PrimaryKey(cTABLE_NAME);
-			PK_COLUMN_BIT = _Keys[cTABLE_NAME].Contains(cCOLUMN_NAME.ToUpper());
+			PK_COLUMN_BIT = cTABLE_NAME != "" && Trans.PrimaryKey(cTABLE_NAME).Contains(cCOLUMN_NAME.ToUpper());
 		}
 	}
 
@@ -208,11 +206,11 @@ namespace Ixlelin.Framework
 		/// <summary>The column contains the value; with ZZLOOKUP_ANY_COLUMN, any of the ";"-separated columns does.</summary>
 		public void AddXWhereClause(string cKind, string cColumns, string cValue)
 		{
-			if (string.IsNullOrEmpty(cColumns) || string.IsNullOrEmpty(cValue)) return;
-			string cName = "@x" + _Values.Count;
-			IEnumerable<string> objColumns = cKind == "ZZLOOKUP_ANY_COLUMN" ? cColumns.Split(';').Where(c => c != "") : new[] { cColumns };
-			_Values[cName] = cValue;
-			_Filters.Add("(" + string.Join(" OR ", objColumns.Select(c => string.Format(StreamContext.CONTAINS, StreamContext.Quote(c), cName))) + ")");
+			if (string.IsNullOrEmpty(cValue)) return;
+			Condition objFilter = new Condition();
+			foreach (string cColumn in cKind == "ZZLOOKUP_ANY_COLUMN" ? cColumns.Split(';') : new[] { cColumns }) objFilter.NewCondition().Expression(cColumn, cValue);
+			string cSql = objFilter.Sql(_Values);
+			if (cSql != "") _Filters.Add(cSql);
 		}
 
 		public void Make()

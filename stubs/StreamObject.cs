@@ -137,6 +137,7 @@ namespace Dot.StreamObject
 		private string _ConnectionString;
 		private NpgsqlConnection _Connection;
 		private NpgsqlTransaction _Transaction;
+		private Dictionary<string, List<string>> _Keys = new Dictionary<string, List<string>>();
 
 		public StreamContext(string DbName)
 		{
@@ -236,11 +237,12 @@ namespace Dot.StreamObject
 			});
 		}
 
-		/// <summary>The primary key columns of a table, in upper case.</summary>
+		/// <summary>The primary key columns of a table, in upper case, read once a context.</summary>
 		public List<string> PrimaryKey(string cTable)
 		{
-			return Select("SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY(i.indkey)"
+			if (!_Keys.ContainsKey(cTable)) _Keys[cTable] = Select("SELECT a.attname FROM pg_index i JOIN pg_attribute a ON a.attrelid = i.indrelid AND a.attnum = ANY(i.indkey)"
 				+ " WHERE i.indisprimary AND i.indrelid = to_regclass(@p0)", Quote(cTable)).Select(r => r["ATTNAME"].ToUpper()).ToList();
+			return _Keys[cTable];
 		}
 
 		private void Fill(EntityObject objEntity, IDataRecord objRecord)
