@@ -300,7 +300,8 @@ namespace Dot.StreamObject
 			List<string> objColumns = new List<string>();
 			foreach (KeyValuePair<PropertyInfo, AttributeMapping> objMapping in Mappings(objEntity.GetType()))
 			{
-				objValues["@v" + objValues.Count] = objMapping.Key.GetValue(objEntity);
+				object objValue = objMapping.Key.GetValue(objEntity);
+				objValues["@v" + objValues.Count] = DateTime.MinValue.Equals(objValue) ? null : objValue;
 				objColumns.Add(Quote(objMapping.Value.ColumnName));
 			}
 			string cTable = Quote(TableOf(objEntity.GetType()));

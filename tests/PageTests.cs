@@ -41,6 +41,8 @@ public class PageTests : Screen
 		var objRow = Rows("SELECT * FROM ZUSQLHDM WHERE USQL_CODE = 'D4'").Single();
 		Assert.Equal("ZUSQLHDM|USQL_CODE|USQL_CODE < 'B'|TESTER|T", string.Join("|", objRow["FROM_CLAUSE"], objRow["ORDER_CLAUSE"], objRow["WHERE_CLAUSE"], objRow["ZADD_USER"], objRow["ZSECURITY_CODE1"]));
 		Assert.NotEqual("", objRow["ZADD_DATE"]);
+		Assert.Equal("", objRow["ZCHG_DATE"]);
+		Assert.DoesNotContain("01/01/0001", cAdded);
 	}
 
 	[Fact]

@@ -38,9 +38,9 @@ public abstract class Screen
 		Sql("INSERT INTO ZZDATA_AUTH (LOGON_ID, TABLE_NAME, SECURITY_CODE1) VALUES ('TESTER', 'ZUSQLHDM', 'T')");
 	}
 
-	protected static void Sql(string cSql)
+	protected static void Sql(string cSql, params object[] objValues)
 	{
-		Db.Execute(cSql, new Dictionary<string, object>());
+		Db.Execute(cSql, Enumerable.Range(0, objValues.Length).ToDictionary(i => "@p" + i, i => objValues[i]));
 	}
 
 	protected static List<Ixlelin.Framework.Util.VContexts> Rows(string cSql, params object[] objValues)
@@ -50,9 +50,9 @@ public abstract class Screen
 
 	protected static void Logon(string cLiveBlock, string cLogon, params string[] cRights)
 	{
-		Sql("DELETE FROM ZZLIVE_BLOCK WHERE LIVE_BLOCK = '" + cLiveBlock + "'");
-		Sql("INSERT INTO ZZLIVE_BLOCK VALUES ('" + cLiveBlock + "', '" + cLogon + "', 'en')");
-		foreach (string cRight in cRights) Sql("INSERT INTO ZZDOCS_RIGHT VALUES ('UID02003A', '" + cLogon + "', '" + cRight + "')");
+		Sql("DELETE FROM ZZLIVE_BLOCK WHERE LIVE_BLOCK = @p0", cLiveBlock);
+		Sql("INSERT INTO ZZLIVE_BLOCK VALUES (@p0, @p1, 'en')", cLiveBlock, cLogon);
+		foreach (string cRight in cRights) Sql("INSERT INTO ZZDOCS_RIGHT VALUES ('UID02003A', @p0, @p1)", cLogon, cRight);
 	}
 
 	/// <summary>One request with the given names and values, as the host calls the handler; the page it renders.</summary>
