@@ -1,4 +1,4 @@
-// Stand-in for the maker's business framework (Ixlelin.Framework and .Business), which cannot be had:
+// Stand-in for the maker's business framework, which cannot be had:
 // a small working replacement on the stand-in's own tables (framework.sql), with only the members
 // that the screen's files call. XLiveManagement is a plain stand-in for sign-in; XOption, XDepend and
 // ZZHDKeyLib are plain stand-ins with no effect on the screen.

@@ -1,4 +1,4 @@
-// Stand-in for the maker's data framework (Dot.StreamObject), which cannot be had: a small working
+// Stand-in for the maker's data framework, which cannot be had: a small working
 // replacement on PostgreSQL (Npgsql), with only the members that the screen's files call.
 namespace Dot.StreamObject
 {

@@ -1,4 +1,4 @@
-// Stand-in for the maker's page framework (Ixlelin.Framework.UI), which cannot be had: a small working
+// Stand-in for the maker's page framework, which cannot be had: a small working
 // replacement that renders one HTML form posting to itself and reads it back, with only the members
 // that the screen's files call.
 namespace Ixlelin.Framework.UI

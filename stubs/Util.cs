@@ -1,4 +1,4 @@
-// Stand-in for the maker's framework utilities (Ixlelin.Framework.Util), which cannot be had: a small
+// Stand-in for the maker's framework utilities, which cannot be had: a small
 // working replacement with only the members that the screen's files call.
 namespace Ixlelin.Framework.Util
 {
