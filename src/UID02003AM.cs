@@ -156,7 +156,7 @@ namespace Ixlelin.UserPanel
 			QueryRows objQueryRows = new QueryRows(Trans);
 			objQueryRows.CommandText = objZZQLite.SQLStatement;
 			
-			objQueryRows.Top = 10;
+			objQueryRows.Top = objEventArgs.Top;
 			objQueryRows.Open();
 					
 			Wxf objWxf = new Wxf();

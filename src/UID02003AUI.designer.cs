@@ -66,7 +66,7 @@ namespace Ixlelin.UserPanel
 					_XEventArgs.Data ["LOOKUP_DATA"] = _UID02003AV.ZZLookup;
 					_XEventArgs.Data ["LOOKUP_COLUMN_NAME"] = "USQL_CODE" ;
 					_UID02003AV.ZZPanels ["UID02003A","lookup"] = _UID02003AV.ZZLookup;
-					_UID02003AV.ZZPanels ["UID02003A","column"] = _UID02003AV.ZZLookup;
+					_UID02003AV.ZZPanels ["UID02003A","column"] = _UID02003AV.ZZWebOption;
 				}
 			}
 			
@@ -247,10 +247,12 @@ namespace Ixlelin.UserPanel
 		      	 	ZZTrace.Error (ZFILE_NAME, upperex);	
 				}
 			}catch (Exception ex){
+	        	_UID02003AV.Exceptions.Add(new LogisticException("UID02003A", ex.Message, ""));
 		      	ZZTrace.Error (ZFILE_NAME, ex);	
 				try {
 		        	base.Trans.RollBack();
-				}catch (Exception){
+				}catch (Exception upperex){
+		      	 	ZZTrace.Error (ZFILE_NAME, upperex);	
 				}
 			}
 	      	finally{

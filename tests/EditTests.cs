@@ -28,6 +28,7 @@ public class EditTests : Screen
 	{
 		string cPage = Request("ZZLiveBlock", "TB", "Txt_ZUSQLHDM_USQL_CODE", "R2345678901234", "Txt_ZUSQLHDM_FROM_CLAUSE", "X", "ZZEventArgs", "ADDNEW");
 		Assert.Equal("R2345678901234", Code(cPage));
+		Assert.Contains("value too long", Messages(cPage));
 		Assert.Empty(Rows("SELECT 1 FROM ZUSQLHDM WHERE USQL_CODE LIKE 'R2%'"));
 		Assert.Equal("", Messages(Post(cPage, "Txt_ZUSQLHDM_USQL_CODE", "R3", "ZZEventArgs", "ADDNEW")));
 		Assert.Single(Rows("SELECT 1 FROM ZUSQLHDM WHERE USQL_CODE = 'R3'"));

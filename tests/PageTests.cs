@@ -57,6 +57,11 @@ public class PageTests : Screen
 		Assert.Equal("UPDATE", Field(cTab, "ZZVIEW_STAGEU_CODE"));
 		Assert.Contains("name=\"Txt_ZUSQLHDM_ORDER_CLAUSE\" rows=\"2\" cols=\"60\">", cTab);
 		Assert.Equal(new[] { "B2" }, Grid(cTab));
+
+		string cNoColumn = Request("ZZLiveBlock", "TB", "Txt_Quick_Lookup", "caption", "ZZEventArgs", "RETRIEVE;LOOKUP");
+		string cBack = Post(cNoColumn, "ZZEventArgs", "RETRIEVE;ACTIVETAB");
+		Assert.Equal("caption", Field(cBack, "Txt_Quick_Lookup"));
+		Assert.Equal(Grid(cNoColumn), Grid(cBack));
 	}
 
 	[Fact]
