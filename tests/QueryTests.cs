@@ -36,14 +36,13 @@ public class QueryTests : Screen
 		Assert.Equal("zzbutton", objRows[1]["FROM_CLAUSE"]);
 		Assert.Single(Search("TESTER", 0, "zz").Wxf.Rows);
 		Assert.Equal("UID02003A NotAccessRight", Search("NOBODY", 5, "zz").Exceptions.Single().Message.Trim());
-		Sql("INSERT INTO ZUSQLHDM (USQL_CODE, FROM_CLAUSE, ZSECURITY_CODE1) SELECT 'G' || lpad(i::text, 2, '0'), 'ZZBUTTON', 'T' FROM generate_series(1, 11) i");
-		Assert.Equal(12, Search("TESTER", 12, "zz").Wxf.Rows.Count);
-		Sql("DELETE FROM ZUSQLHDM WHERE USQL_CODE LIKE 'G%'");
 
 		string cPage = Request("ZZLiveBlock", "DEMO", "Txt_ZUSQLHDM_USQL_CODE", "QID02003A", "ZZEventArgs", "RETRIEVE");
 		Post(cPage, "Txt_ZUSQLHDM_WHERE_CLAUSE", "USQL_CODE <> 'B2'", "ZZEventArgs", "UPDATE");
 		Assert.Equal(new[] { "C3" }, Search("TESTER", 5, "zz").Wxf.Rows.Select(r => r["USQL_CODE"]));
 		Assert.DoesNotContain("B2", Grid(Request("ZZLiveBlock", "TB")));
+		Sql("INSERT INTO ZUSQLHDM (USQL_CODE, FROM_CLAUSE, ZSECURITY_CODE1) SELECT 'G' || lpad(i::text, 2, '0'), 'ZZBUTTON', 'T' FROM generate_series(1, 12) i");
+		Assert.Equal(12, Search("TESTER", 12, "zz").Wxf.Rows.Count);
 	}
 
 	[Fact]
