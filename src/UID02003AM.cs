@@ -64,7 +64,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Verify Method
 		/// </summary>
-		/// <param name="cUID02003AE"></param>
+		/// <param name="_Entity"></param>
 		/// <returns></returns>
 		public UID02003AE Verify(UID02003AE _Entity) 
 		{
@@ -85,7 +85,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Verify _Entitys Method
 		/// </summary>
-		/// <param name="cUID02003AEs"></param>
+		/// <param name="_Entitys"></param>
 		/// <returns></returns>
 		public List<UID02003AE> Verify(List<UID02003AE> _Entitys) 
 		{
@@ -101,7 +101,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Default Method
 		/// </summary>
-		/// <param name="cUID02003AE"></param>
+		/// <param name="_Entity"></param>
 		/// <returns></returns>
 		public UID02003AE Default(UID02003AE _Entity)
 		{
@@ -115,7 +115,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Default _Entitys Method
 		/// </summary>
-		/// <param name="cUID02003AEs"></param>
+		/// <param name="_Entitys"></param>
 		/// <returns></returns>
 		public List<UID02003AE> Default(List<UID02003AE> _Entitys) 
 		{
@@ -149,9 +149,9 @@ namespace Ixlelin.UserPanel
 			oZZSQLStatement.Process("QID02003A");
 			ZZQLite objZZQLite = oZZSQLStatement.oZZQLite;
 
-			objZZQLite.AddXWhereClause("", (string)objEventArgs.Data["T1"], objEventArgs.Data["V1"]);
-			objZZQLite.AddXWhereClause("", (string)objEventArgs.Data["T2"], objEventArgs.Data["V2"]);
-			objZZQLite.AddXWhereClause("", (string)objEventArgs.Data["T3"], objEventArgs.Data["V3"]);
+			objZZQLite.AddXWhereClause("", objEventArgs.Data["T1"], objEventArgs.Data["V1"]);
+			objZZQLite.AddXWhereClause("", objEventArgs.Data["T2"], objEventArgs.Data["V2"]);
+			objZZQLite.AddXWhereClause("", objEventArgs.Data["T3"], objEventArgs.Data["V3"]);
 			objZZQLite.Make();
 			QueryRows objQueryRows = new QueryRows(Trans);
 			objQueryRows.CommandText = objZZQLite.SQLStatement;
@@ -202,9 +202,9 @@ namespace Ixlelin.UserPanel
 
 
 		/// <summary>
-		/// Retireve Method
+		/// Retrieve Method
 		/// </summary>
-		/// <param name="cUID02003AE"></param>
+		/// <param name="_Entity"></param>
 		/// <returns></returns>
 		public UID02003AE Retrieves(XEventArgs objEventArgs, UID02003AE _Entity) 
 		{
@@ -273,7 +273,7 @@ namespace Ixlelin.UserPanel
 				String LOOKUP_DATA = objEventArgs.Data["LOOKUP_DATA"];
 				// 為了String.Split方便，在原先的字串加上";"
 				LOOKUP_COLUMN_NAME = LOOKUP_COLUMN_NAME + ";";
-				String[] configArray = LOOKUP_COLUMN_NAME.Split(Convert.ToChar(";"));
+				String[] configArray = LOOKUP_COLUMN_NAME.Split(';');
 				for (int i = 0; i < configArray.Length; i++)
 				{
 					String lookup_column_name = configArray[i];
@@ -368,7 +368,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Add New data.
 		/// </summary>
-		/// <param name="cUID02003AE"></param>
+		/// <param name="_Entity"></param>
 		/// <returns></returns>
 		public UID02003AE AddNew(UID02003AE _Entity) 
 		{
@@ -440,7 +440,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Update data.
 		/// </summary>
-		/// <param name="cUID02003AE"></param>
+		/// <param name="_Entity"></param>
 		/// <returns></returns>
 		public UID02003AE Update(UID02003AE _Entity) 
 		{
@@ -513,7 +513,7 @@ namespace Ixlelin.UserPanel
 		/// <summary>
 		/// Deletes this instance.
 		/// </summary>
-		/// <param name="cUID02003AE"></param>
+		/// <param name="_Entity"></param>
 		/// <returns></returns>
 		public UID02003AE Delete(UID02003AE _Entity)
 		{
@@ -558,7 +558,7 @@ namespace Ixlelin.UserPanel
 			}
 		}
 
-		public UID02003AE UserDefine(XEventArgs cMethod, UID02003AE _Entity) 
+		public UID02003AE UserDefine(XEventArgs objEventArgs, UID02003AE _Entity) 
 		{
 			
 			return _Entity;

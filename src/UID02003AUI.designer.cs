@@ -267,7 +267,6 @@ namespace Ixlelin.UserPanel
 			_UID02003AV.OnInit (objHttpContext);
 			
 			base.DbName = _UID02003AV.DbName;
-			base.DbName = _UID02003AV.DbName;
 			base.ZZEventArgs = _UID02003AV.ZZEventArgs;
 			base.ZZVIEW_STATUS_CODE = _UID02003AV.ZZVIEW_STATUS_CODE;
 			_UID02003AM.ZZLOGON_ID = _UID02003AV.ZZLOGON_ID;
